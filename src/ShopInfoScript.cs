@@ -235,7 +235,7 @@ public class ShopInfoScript : MonoBehaviour {
 		{
 			SelectButton.renderer.material.mainTexture = ButtonTextureS[5];
 			
-			if( IntCoin > IntPrice )
+			if( IntCoin >= IntPrice )
 			{
 				PriceButton.renderer.material.mainTexture = ButtonTextureS[0];
 			}
@@ -254,9 +254,9 @@ public class ShopInfoScript : MonoBehaviour {
 			{
 				SelectButton.renderer.material.mainTexture = ButtonTextureS[4];
 			}
-			// The purchasable texture is used only when coins exceed the price and the level is
+			// The purchasable texture is used only when coins reach the price and the level is
 			// below the 99 cap.
-			if( (IntCoin > IntPrice) && (IntBodyLv < 99) )
+			if( (IntCoin >= IntPrice) && (IntBodyLv < 99) )
 			{
 				PriceButton.renderer.material.mainTexture = ButtonTextureS[2];
 			}
