@@ -117,6 +117,10 @@ public class AdsManager : MonoBehaviour {
 				mImobileBannerID.Add(AwakeImobileBanner (imobile_publishe, mediaid, spotIdBanner, 0,0));
 				ImobileBannerVIewSetting (true);
 			}
+			if(spotIdRectangle.Length>0){
+				mImobileRectangleID.Add(AwakeImobileRectangle (imobile_publishe, mediaid, spotIdRectangle));
+				ImobileRectangleVIewSetting (false);
+			}
 
 		}else {
 			Destroy (gameObject);
