@@ -53,26 +53,32 @@ public class DynamicNumber: MonoBehaviour
 
             // 格納先ナンバーを探す
             GameObject go = (GameObject)this.numberTable[i.ToString()];
-            // Digit objects are reused by index, so a shorter score leaves higher digits from an
-            // earlier score showing.
+            // Digit objects are reused by index; those past the new length are removed below.
+            // Each higher digit sits scale.x * 10 further left of the ones digit, placed on every
+            // display, so position changes move existing digits too.
+            float x = (numberPosition.x) - (numberScale.x*10f * i);
             if (go == null)
             {
                 // 無かったら配置
                 GameObject goPrefab = Resources.Load("Prefab/number") as GameObject;
-                // Each higher digit sits scale.x * 10 further left of the ones digit. Position is
-                // set only when the object is first made, so later position changes move no
-                // existing digit.
-                float x = (numberPosition.x) - (numberScale.x*10f * i);
                 go = Instantiate(goPrefab, new Vector3(x, numberPosition.y, numberPosition.z), Quaternion.Euler(90f, 180f, 0f)) as GameObject;
                 // ハッシュテーブル登録
-                numberTable.Add(i.ToString(), go);
+                numberTable[i.ToString()] = go;
             }
 
             // マテリアル上書きと大きさ更新
             go.renderer.material = number;
+            go.transform.position = new Vector3(x, numberPosition.y, numberPosition.z);
             go.transform.localScale = numberScale;
             // タグ更新
             go.tag = numberTag;
+        }
+
+        // A shorter number leaves no higher digit of the one before.
+        for (int i=sLength; numberTable.ContainsKey(i.ToString()); i++)
+        {
+            Destroy((GameObject)numberTable[i.ToString()]);
+            numberTable.Remove(i.ToString());
         }
     }
 
