@@ -17,7 +17,6 @@ public static class Example
 
 	static void Main()
 	{
-		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		Boot();
 		string line;
 		while ((line = Console.ReadLine()) != null)
