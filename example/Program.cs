@@ -145,20 +145,20 @@ public static class Example
 	static void Send(string[] a)
 	{
 		var go = GameObject.Find(a[1]);
-		object[] targets = go != null ? go.GetComponents<MonoBehaviour>() : a[1] == "DynamicNumber" ? new object[] { Score } : new object[] { null };
+		var targets = go != null ? go.GetComponents<MonoBehaviour>() : a[1] == "DynamicNumber" && Score != null ? new MonoBehaviour[] { Score } : new MonoBehaviour[0];
+		var calls = targets.SelectMany(t => t.GetType().GetMethods().Select(m => (target: (object)t, method: m)));
 		var type = typeof(SaveManager).Assembly.GetType(a[1]);
+		if (type != null) calls = calls.Concat(type.GetMethods(BindingFlags.Public | BindingFlags.Static).Select(m => (target: (object)null, method: m)));
 		int count = a.Length - 3;
-		foreach (var target in targets)
+		var call = calls.FirstOrDefault(c => c.method.Name == a[2] && c.method.GetParameters().Length >= count && c.method.GetParameters().Count(p => !p.IsOptional) <= count);
+		if (call.method == null)
 		{
-			var method = (target != null ? target.GetType().GetMethods() : type == null ? new MethodInfo[0] : type.GetMethods(BindingFlags.Public | BindingFlags.Static))
-				.FirstOrDefault(m => m.Name == a[2] && m.GetParameters().Length >= count && m.GetParameters().Count(p => !p.IsOptional) <= count);
-			if (method == null) continue;
-			var args = method.GetParameters().Select((p, i) => i < count ? Convert.ChangeType(a[i + 3], p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray();
-			var result = method.Invoke(target, args);
-			if (method.ReturnType != typeof(void)) Console.WriteLine(result);
+			Console.WriteLine("no method " + a[1] + " " + a[2]);
 			return;
 		}
-		Console.WriteLine("no method " + a[1] + " " + a[2]);
+		var args = call.method.GetParameters().Select((p, i) => i < count ? Convert.ChangeType(a[i + 3], p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray();
+		var result = call.method.Invoke(call.target, args);
+		if (call.method.ReturnType != typeof(void)) Console.WriteLine(result);
 	}
 
 	static void Print(string name)
