@@ -91,6 +91,14 @@ public class AdsManager : MonoBehaviour {
 			WidthDPI = Screen.width / IMobileSdkAdsViewUtility.getDensitySize (Screen.width);
 			HeightDPI = Screen.height / IMobileSdkAdsViewUtility.getDensitySize (Screen.height);
 			
+			#if UNITY_IPHONE
+			String mediaid     = iOS_imobile_mediaID;
+			
+			String spotIdIcon  = iOS_icon_imobile_spotID;
+			String spotIdFullScreen = iOS_FullScreen_imobile_spotID;
+			String spotIdWall  = iOS_Wall_imobile_spotID;
+			String spotIdRectangle  = iOS_Rectangle_imobile_spotID;
+			#else
 			// Android
 			String mediaid     = Android_imobile_mediaID;
 			
@@ -98,6 +106,7 @@ public class AdsManager : MonoBehaviour {
 			String spotIdFullScreen = Android_FullScreen_imobile_spotID;
 			String spotIdWall  = Android_Wall_imobile_spotID;
 			String spotIdRectangle  = Android_Rectangle_imobile_spotID;
+			#endif
 			if(spotIdIcon.Length>0){
 				mImobileIconID.Add(AwakeImobileIcon (imobile_publishe, mediaid, spotIdIcon, Screen.height/2+50, 0, 5));
 				
@@ -112,7 +121,11 @@ public class AdsManager : MonoBehaviour {
 			}
 
 			
+			#if UNITY_IPHONE
+			string spotIdBanner= iOS_Banner_imobile_spotID;
+			#else
 			string spotIdBanner= Android_Banner_imobile_spotID;
+			#endif
 			if(spotIdBanner.Length>0){
 				mImobileBannerID.Add(AwakeImobileBanner (imobile_publishe, mediaid, spotIdBanner, 0,0));
 				ImobileBannerVIewSetting (true);
@@ -259,7 +272,11 @@ public class AdsManager : MonoBehaviour {
 	
 	// imobile用フルスクリーンビュー
 	public void ImobileFullScreenVIew(){
+		#if UNITY_IPHONE
+		IMobileSdkAdsUnityPlugin.show (iOS_FullScreen_imobile_spotID);
+		#else
 		IMobileSdkAdsUnityPlugin.show (Android_FullScreen_imobile_spotID);
+		#endif
 	}
 
 	// 以下、各広告表示用フルスクリーンビュー関数
@@ -306,7 +323,11 @@ public class AdsManager : MonoBehaviour {
 	
 	// imobileWall広告表示
 	public void AdsShowImobileWallVIew(){
+		#if UNITY_IPHONE
+		IMobileSdkAdsUnityPlugin.show (iOS_Wall_imobile_spotID);
+		#else
 		IMobileSdkAdsUnityPlugin.show (Android_Wall_imobile_spotID);
+		#endif
 	}
 	
 	#endregion
