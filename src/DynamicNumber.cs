@@ -42,14 +42,13 @@ public class DynamicNumber: MonoBehaviour
         for (int i=0; i<sLength; i++)
         {
             // 表示数字計算
-            float ii = (float)i;
             // Digit i counts from the ones place. For 472 and i = 1, 472 % 100 = 72 and 72 / 10 =
             // 7.2, which floors to 7 and loads number7.
-            float mod = score % Mathf.Pow(10f, ii + 1f);
-            float ceil = mod / Mathf.Pow(10f, ii);
+            float mod = score % Mathf.Pow(10f, i + 1f);
+            float digit = mod / Mathf.Pow(10f, i);
 
             // マテリアル読み込む
-            Material number = Resources.Load("Materials/DynamicNumber/number" + Mathf.Floor(ceil).ToString()) as Material;
+            Material number = Resources.Load("Materials/DynamicNumber/number" + Mathf.Floor(digit).ToString()) as Material;
 
             // 格納先ナンバーを探す
             GameObject go = (GameObject)this.numberTable[i.ToString()];
