@@ -80,7 +80,7 @@ public class AdsManager : MonoBehaviour {
 		fabClone.transform.localScale 		= Vector3.one;
 		fabClone.transform.localPosition 	= Vector3.zero;
 		
-		return fabClone as GameObject;
+		return fabClone;
 	}
 
 	// Initialization
@@ -147,7 +147,6 @@ public class AdsManager : MonoBehaviour {
 		Int32 Result = 0;
 		Int32 y = 0;
 		
-		Int32 dpiheight = IMobileSdkAdsViewUtility.getDensitySize (Screen.height);
 		Int32 dpiwidth = IMobileSdkAdsViewUtility.getDensitySize (Screen.width);
 		
 		Int32 addInterval = (Int32)(dpiwidth/1.8f);
