@@ -161,13 +161,13 @@ public class ShopInfoScript : MonoBehaviour {
 		case "backPage" :
 			audio.PlayOneShot(ButtonSE);
 			// Paging stops at 1 and 4 instead of wrapping.
-			MshopNo = (MshopNo > 1)? MshopNo -= 1 : 1;
+			MshopNo = (MshopNo > 1)? MshopNo - 1 : 1;
 			changeMaterial(MshopNo);
 			putIcon();
 			break;
 		case "nextPage" :
 			audio.PlayOneShot(ButtonSE);
-			MshopNo = (MshopNo < 4)? MshopNo += 1 : 4;
+			MshopNo = (MshopNo < 4)? MshopNo + 1 : 4;
 			changeMaterial(MshopNo);
 			putIcon();
 			break;
